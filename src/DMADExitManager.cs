@@ -1,0 +1,96 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+
+public class DMADExitManager : MonoBehaviour
+{
+	#region singleton
+
+	protected static DMADExitManager instance = null;
+	public static DMADExitManager Instance
+	{
+		get { return instance; }
+	}
+
+	void Awake()
+	{
+		if (instance != null && instance != this)
+		{
+			Destroy(this.gameObject);
+			return;
+		}
+		instance = this;
+		
+		Create();
+	}
+	
+	void OnApplicationQuit()
+	{
+		instance = null;
+	}
+	#endregion
+	
+	private List<DMADFrame> lAdFrame;
+	private DMADFrame shownADFrame;
+	private int showIndex;
+	
+	private bool isShown = false;
+	
+	private void Create()
+	{
+		lAdFrame = new List<DMADFrame>( 1 );
+		DMADFrame adFrame = null;
+		#if (UNITY_IPHONE && ! UNITY_EDITOR) || (UNITY_ANDROID && ! UNITY_EDITOR) || UNITY_WP8
+		adFrame = (DMADFrame) this.gameObject.GetComponent<DMADGoogleMobileAds>();
+		if(adFrame == null) adFrame = (DMADFrame) this.gameObject.AddComponent<DMADGoogleMobileAds>();
+		lAdFrame.Add ( adFrame );
+		#endif
+		
+		showIndex = Random.Range ( 0, lAdFrame.Count );
+	}
+	
+	
+	public bool HasExitAD()
+	{
+		if(this.lAdFrame != null)
+		{
+			for(int i = 0; i< lAdFrame.Count; i++)
+			{
+				if( lAdFrame[showIndex].HasExitAD() )
+				{
+					return true;
+				}
+				else
+				{
+					// find next
+					showIndex ++;
+					if(showIndex >= lAdFrame.Count) showIndex = 0;
+				}
+			}
+		}
+		return false;
+	}
+	
+	public void ShowExitAD()
+	{	
+		if(this.lAdFrame != null)
+		{
+			isShown = true;
+			lAdFrame[showIndex].ShowExitAD();
+			shownADFrame = lAdFrame[showIndex];
+			
+			// next
+			showIndex ++;
+			if(showIndex >= lAdFrame.Count) showIndex = 0;
+		}
+	}
+	
+	public void HideExitAD()
+	{
+		if(shownADFrame != null && isShown)
+		{
+			isShown = false;
+			shownADFrame.HideExitAD();
+		}
+	}
+}

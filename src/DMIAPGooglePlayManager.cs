@@ -1,0 +1,147 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class DMIAPGooglePlayManager : MonoBehaviour
+{
+	private const string Chip_1 = "com.zalnovex.games.stepbystep.chip_01";
+
+    bool isInitSuccess = false; /// google play store IAP Service 연동 완료 여부
+
+
+    /// 인앱 결제 초기화
+    void Start()
+    {
+		AndroidInAppPurchaseManager.instance.addProduct(Chip_1);
+        
+
+        AndroidInAppPurchaseManager.ActionBillingSetupFinished += OnBillingConnected;
+        AndroidInAppPurchaseManager.ActionProductPurchased += OnProductPurchased;
+        AndroidInAppPurchaseManager.ActionProductConsumed += OnProductConsumed;
+
+        StartCoroutine(EnuLoadStore());
+    }
+
+    /// IAP 초기화 작업
+    IEnumerator EnuLoadStore()
+    {
+        yield return new WaitForEndOfFrame();
+
+        AndroidInAppPurchaseManager.instance.loadStore("YOUR_GOOGLE_PLAY_LICENSE_KEY");
+    }
+
+    /// IAP service 연동 완료를 처리한다.
+    private void OnBillingConnected(BillingResult result)
+    {
+        AndroidInAppPurchaseManager.ActionBillingSetupFinished -= OnBillingConnected;
+        if (result.isSuccess)
+        {
+            AndroidInAppPurchaseManager.ActionRetrieveProducsFinished += OnRetriveProductsFinised;
+            AndroidInAppPurchaseManager.instance.retrieveProducDetails();
+        }
+    }
+
+    /// 초기화 완료 처리
+    private void OnRetriveProductsFinised(BillingResult result)
+    {
+        AndroidInAppPurchaseManager.ActionRetrieveProducsFinished -= OnRetriveProductsFinised;
+        if (result.isSuccess)
+        {
+            isInitSuccess = true;
+
+            //Chip 소진
+            if(AndroidInAppPurchaseManager.instance.inventory.IsProductPurchased(Chip_1))
+            {
+                AndroidInAppPurchaseManager.instance.consume(Chip_1);
+            }
+
+            string localizedProductPrice = null;
+            for (DMIAPProduct p = DMIAPProduct.RemoveAds; (int)p < 4; p++)
+            {
+                localizedProductPrice = GetLocalizedPrice(p);
+                if (localizedProductPrice != null)
+                {
+                    DMDataManager.Instance.SetLocalizedPrice(p, localizedProductPrice);
+                }
+            }
+        }
+        else
+        {
+            isInitSuccess = false;
+            DMIAPManager.Instance.OnInitializationFailed();
+        }
+    }
+
+    /// 조회된 상품 환경에 맞는 프라이 조회
+    public string GetLocalizedPrice(DMIAPProduct iapProduct)
+    {
+        if(!isInitSuccess)
+        {
+            return null;
+        }
+
+        switch (iapProduct)
+        {
+			case DMIAPProduct.Chip_1:
+				return (AndroidInAppPurchaseManager.instance.inventory.GetProductDetails(Chip_1) is GoogleProductTemplate && AndroidInAppPurchaseManager.instance.inventory.GetProductDetails(Chip_1).price != null) ? AndroidInAppPurchaseManager.instance.inventory.GetProductDetails(Chip_1).price : null;
+
+            default:
+				return null;
+        }
+    }
+
+    /// 상품 구매
+    public void Buy(DMIAPProduct iapProduct)
+    {
+        if(!isInitSuccess)
+        {
+            DMUIAlertPanel.Instance.ShowIAPErrorInitLocalize();
+            return;
+        }
+
+        switch (iapProduct)
+        {
+			case DMIAPProduct.Chip_1:
+				AndroidInAppPurchaseManager.instance.purchase(Chip_1);
+				break;
+            default:
+                break;
+        }
+    }
+
+    /// 상품 구입 완료 처리
+    private void OnProductPurchased(BillingResult result)
+    {
+        if (result.isSuccess)
+        {
+            switch (result.purchase.SKU)
+            {
+                default:
+                    //Chip 구매시 결제 확인을 위해 소진 처리
+                    AndroidInAppPurchaseManager.instance.consume(result.purchase.SKU);
+                    break;
+            }
+        }
+    }
+	
+	private void OnProductConsumed(BillingResult result)
+	{
+		if (result.isSuccess)
+        {
+			switch (result.purchase.SKU)
+            {
+				case Chip_1:
+					DMIAPManager.Instance.OnTransactionCompleted(DMIAPProduct.Chip_1);
+					break;
+                default:
+					Debug.LogError("Unknown iAP product : " + result.purchase.SKU);
+					break;
+            }
+        }
+	}
+
+    /// 광고 제거 복원
+    public void RestoreRemoveAds()
+	{
+	}
+}

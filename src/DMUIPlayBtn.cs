@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DMUIPlayBtn : MonoBehaviour {
+	
+	void OnClick()
+	{
+		NGUITools.PlaySound(DMSoundManager.Instance.uiClickNormalAudioClip);
+		
+		DMGameManager.Instance.PlayButtonClicked();
+	}
+}

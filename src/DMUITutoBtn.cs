@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DMUITutoBtn : MonoBehaviour {
+
+	void OnClick()
+	{
+		NGUITools.PlaySound(DMSoundManager.Instance.uiClickNormalAudioClip);
+		
+		DMUITutorialHomePanel.Instance.Show();
+	}
+}
