@@ -6,6 +6,12 @@ using System.IO;
 using CodeStage.AntiCheat.Detectors;
 using CodeStage.AntiCheat.ObscuredTypes;
 
+public enum DMItemType
+{
+	Ice,
+	Fill
+}
+
 /// <summary>
 /// Holds the saved player data, the anti-cheat setup, ad timing and the rate prompt. Counters and
 /// prices live in PlayerPrefs; score, items, chips and the remove-ads flag live in ObscuredPrefs.

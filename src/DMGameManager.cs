@@ -5,6 +5,15 @@ using System;
 using System.IO;
 using Random = UnityEngine.Random;
 
+public enum DMMarketType
+{
+    GooglePlay
+}
+
+public enum DMVideoShareFaceCamOption
+{
+}
+
 public enum DMGameMode
 {
     Home,

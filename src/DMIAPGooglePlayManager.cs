@@ -2,6 +2,14 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
+public enum DMIAPProduct
+{
+    RemoveAds,
+    Chip_1,
+    Chip_5,
+    Chip_10
+}
+
 public class DMIAPGooglePlayManager : MonoBehaviour
 {
 	private const string Chip_1 = "com.zalnovex.games.stepbystep.chip_01";

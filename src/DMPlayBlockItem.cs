@@ -2,6 +2,12 @@ using System.Text;
 using System.Collections;
 using UnityEngine;
 
+public enum DMBlockItemType
+{
+    Path,
+    Chip
+}
+
 /// <summary>
 /// Single pickup reused for every placement; NeedShowNow decides when the next one is due by score.
 /// </summary>

@@ -2,6 +2,17 @@ using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
 
+public enum DMBlockThemeType
+{
+    Asphalt,
+    Bridge,
+    Field,
+    Sand,
+    Soil,
+    End,
+    None
+}
+
 /// <summary>
 /// Builds each next row of seven cells: the current theme covers a run of columns, a single path
 /// zig-zags inside it, and themes change after a group of rows.

@@ -1,5 +1,14 @@
 using UnityEngine;
 
+public enum DMNPCSkyType
+{
+	Cloud_big,
+	Cloud_middle,
+	Cloud_small,
+	Plane,
+	Bird
+}
+
 /// <summary>
 /// Sky figure placed on one of two layers: back (order 1) is faint and slow, front (order 39) is
 /// opaque and four times faster. Big clouds always use order 0.

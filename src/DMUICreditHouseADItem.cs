@@ -1,5 +1,13 @@
 using UnityEngine;
 
+public enum DMHouseAD
+{
+	Daebark,
+	StepByStep,
+	RunnerRun,
+	BlocKing
+}
+
 /// <summary>
 /// One row in the credits game list; shows icon, title and description and opens the store page on
 /// click.

@@ -42,7 +42,7 @@ public class DMUIHomeContainer : MonoBehaviour {
 	GameObject playBtnScrollBgObject;
 	
 	void Start () {
-		gameObject = this.gameObject;
+		gameObject = base.gameObject;
 		
 		// Starts transparent. Show() fades it in.
 		GetComponent<UIWidget>().alpha = 0;

@@ -1,5 +1,15 @@
 using UnityEngine;
 
+public enum DMShopType
+{
+    Buy_10,
+    Buy_5,
+    Buy_1,
+    Video,
+    List,
+    Count
+}
+
 /// <summary>
 /// Two-column grid of the remove-ads card and five shop cards. One random card may twinkle while
 /// the shop is shown.

@@ -31,7 +31,7 @@ public class DMUIStartDelayPanel : MonoBehaviour {
 		//== 1st Delay ==//
 		float delay = 1.0F;
 		// Lower quality levels wait longer, one extra second per step below Middle.
-		if (DMQualityManager.Instance.gameQuality < DMGameQuality.Middle) {
+		if (DMQualityManager.Instance.gameQuality < DMGameQuality.Med) {
 			delay += 2 - (int)DMQualityManager.Instance.gameQuality;
 		}
 
