@@ -86,11 +86,21 @@ public class Session
     }
     static int WidgetDepth(GameObject go) { return go.GetComponent<UIWidget>() is UIWidget w ? w.depth : 0; }
 
+    /// <summary>The hierarchy path under the UI root; siblings of one name are told apart as name#1, name#2 ….</summary>
     public static string PathOf(GameObject go)
     {
-        string path = go.name;
-        for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.gameObject.name + "/" + path;
-        return path.StartsWith("UI Root/") ? path.Substring(8) : path;
+        string path = null;
+        for (Transform t = go.transform; t != null && t.gameObject.name != "UI Root"; t = t.parent)
+        {
+            string name = t.gameObject.name;
+            if (t.parent != null)
+            {
+                var twins = t.parent.Cast<Transform>().Where(c => c.gameObject.name == name).ToList();
+                if (twins.Count > 1) name += "#" + (twins.IndexOf(t) + 1);
+            }
+            path = path == null ? name : name + "/" + path;
+        }
+        return path;
     }
 
     /// <summary>The visible labels as "path: text", then the board while a run is on.</summary>

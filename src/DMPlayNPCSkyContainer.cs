@@ -89,9 +89,11 @@ public class DMPlayNPCSkyContainer : MonoBehaviour
 		llTempCurrNode = llShownNPCObj.First;
 		while (llTempCurrNode != null)
 		{
+			// Next is taken first, because SpriteAniUpdate may return the figure to the pool.
+			LinkedListNode<DMPlayNPCSkyObj> nextNode = llTempCurrNode.Next;
 			llTempCurrNode.Value.SpriteAniUpdate();
 			
-			llTempCurrNode = llTempCurrNode.Next;
+			llTempCurrNode = nextNode;
 		}
 	}
 

@@ -86,7 +86,7 @@ public class DMPlayNPCSkyObj : DMPlayNPCObj
 			if (color.a <= 0f)
 			{
 				// The figure is returned to the pool while the container is walking the list; the
-				// node's Next reference becomes null, which ends that pass early.
+				// container takes the next node first, so the pass goes on.
 				DMPlayNPCSkyContainer.Instance.ReturnNPC(this);
 			}
 			renderer.color = color;
@@ -104,9 +104,8 @@ public class DMPlayNPCSkyObj : DMPlayNPCObj
 	
 	public void SetSprite (DMNPCSkyType skyType, string spriteNamePrefix)
 	{
-		// Float Range(0,4) is almost never exactly 0, so nearly every figure goes to the front
-		// layer.
-		int orderInLayer = Random.Range(0f, 4f) == 0 ? MinOrderInLayer : MaxOrderInLayer;
+		// One figure in four goes to the faint back layer.
+		int orderInLayer = Random.Range(0, 4) == 0 ? MinOrderInLayer : MaxOrderInLayer;
 		
 		maxAlpha = orderInLayer == MinOrderInLayer ? 0.5f : 1f;
 		
