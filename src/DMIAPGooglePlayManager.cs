@@ -12,7 +12,10 @@ public enum DMIAPProduct
 
 public class DMIAPGooglePlayManager : MonoBehaviour
 {
-	private const string Chip_1 = "com.zalnovex.games.stepbystep.chip_01";
+	private const string RemoveAds = DMGameManager.ThisAppBundleID + ".removeads";
+	private const string Chip_1 = DMGameManager.ThisAppBundleID + ".chip_01";
+	private const string Chip_5 = DMGameManager.ThisAppBundleID + ".chip_05";
+	private const string Chip_10 = DMGameManager.ThisAppBundleID + ".chip_10";
 
     bool isInitSuccess = false; /// google play store IAP Service 연동 완료 여부
 
@@ -20,7 +23,10 @@ public class DMIAPGooglePlayManager : MonoBehaviour
     /// 인앱 결제 초기화
     void Start()
     {
+		AndroidInAppPurchaseManager.instance.addProduct(RemoveAds);
 		AndroidInAppPurchaseManager.instance.addProduct(Chip_1);
+		AndroidInAppPurchaseManager.instance.addProduct(Chip_5);
+		AndroidInAppPurchaseManager.instance.addProduct(Chip_10);
         
 
         AndroidInAppPurchaseManager.ActionBillingSetupFinished += OnBillingConnected;
@@ -58,9 +64,12 @@ public class DMIAPGooglePlayManager : MonoBehaviour
             isInitSuccess = true;
 
             //Chip 소진
-            if(AndroidInAppPurchaseManager.instance.inventory.IsProductPurchased(Chip_1))
+            foreach (string chip in new string[] { Chip_1, Chip_5, Chip_10 })
             {
-                AndroidInAppPurchaseManager.instance.consume(Chip_1);
+                if(AndroidInAppPurchaseManager.instance.inventory.IsProductPurchased(chip))
+                {
+                    AndroidInAppPurchaseManager.instance.consume(chip);
+                }
             }
 
             string localizedProductPrice = null;
@@ -88,11 +97,23 @@ public class DMIAPGooglePlayManager : MonoBehaviour
             return null;
         }
 
+        GoogleProductTemplate product = AndroidInAppPurchaseManager.instance.inventory.GetProductDetails(GetSKU(iapProduct));
+        return product != null ? product.price : null;
+    }
+
+    /// 상품 ID
+    private string GetSKU(DMIAPProduct iapProduct)
+    {
         switch (iapProduct)
         {
+            case DMIAPProduct.RemoveAds:
+                return RemoveAds;
 			case DMIAPProduct.Chip_1:
-				return (AndroidInAppPurchaseManager.instance.inventory.GetProductDetails(Chip_1) is GoogleProductTemplate && AndroidInAppPurchaseManager.instance.inventory.GetProductDetails(Chip_1).price != null) ? AndroidInAppPurchaseManager.instance.inventory.GetProductDetails(Chip_1).price : null;
-
+				return Chip_1;
+			case DMIAPProduct.Chip_5:
+				return Chip_5;
+			case DMIAPProduct.Chip_10:
+				return Chip_10;
             default:
 				return null;
         }
@@ -107,13 +128,9 @@ public class DMIAPGooglePlayManager : MonoBehaviour
             return;
         }
 
-        switch (iapProduct)
+        if (GetSKU(iapProduct) != null)
         {
-			case DMIAPProduct.Chip_1:
-				AndroidInAppPurchaseManager.instance.purchase(Chip_1);
-				break;
-            default:
-                break;
+            AndroidInAppPurchaseManager.instance.purchase(GetSKU(iapProduct));
         }
     }
 
@@ -124,6 +141,10 @@ public class DMIAPGooglePlayManager : MonoBehaviour
         {
             switch (result.purchase.SKU)
             {
+                case RemoveAds:
+                    //광고 제거는 소진하지 않는다
+                    DMIAPManager.Instance.OnTransactionCompleted(DMIAPProduct.RemoveAds);
+                    break;
                 default:
                     //Chip 구매시 결제 확인을 위해 소진 처리
                     AndroidInAppPurchaseManager.instance.consume(result.purchase.SKU);
@@ -141,6 +162,12 @@ public class DMIAPGooglePlayManager : MonoBehaviour
 				case Chip_1:
 					DMIAPManager.Instance.OnTransactionCompleted(DMIAPProduct.Chip_1);
 					break;
+				case Chip_5:
+					DMIAPManager.Instance.OnTransactionCompleted(DMIAPProduct.Chip_5);
+					break;
+				case Chip_10:
+					DMIAPManager.Instance.OnTransactionCompleted(DMIAPProduct.Chip_10);
+					break;
                 default:
 					Debug.LogError("Unknown iAP product : " + result.purchase.SKU);
 					break;
@@ -151,5 +178,15 @@ public class DMIAPGooglePlayManager : MonoBehaviour
     /// 광고 제거 복원
     public void RestoreRemoveAds()
 	{
+        if(!isInitSuccess)
+        {
+            DMUIAlertPanel.Instance.ShowIAPErrorInitLocalize();
+            return;
+        }
+
+        if (AndroidInAppPurchaseManager.instance.inventory.IsProductPurchased(RemoveAds))
+        {
+            DMIAPManager.Instance.OnRestorationRemoveAdsCompleted();
+        }
 	}
 }

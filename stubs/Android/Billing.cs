@@ -41,6 +41,8 @@ public class AndroidInAppPurchaseManager
     static readonly AndroidInventory storeInventory = new AndroidInventory();
     /// <summary>Only a test's own call sets this: the store then takes payment.</summary>
     public static bool payForPurchases;
+    /// <summary>A test's own call: a store account that has bought nothing.</summary>
+    public static void ClearStoreAccount() { storeInventory.purchased.Clear(); }
 
     public static event Action<BillingResult> ActionBillingSetupFinished;
     public static event Action<BillingResult> ActionRetrieveProducsFinished;
