@@ -74,6 +74,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in roots.ToList().SelectMany(r => r.AllComponents()).OfType<MonoBehaviour>().ToList())
                 if (mb.awoken) Send(mb, "OnApplicationQuit");
             PlayerPrefs.Save();
+            PlayerPrefs.Reload();
             Quitting?.Invoke();
             foreach (GameObject go in roots.ToList()) go.DestroyHierarchy();
             roots.Clear();
