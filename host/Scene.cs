@@ -149,7 +149,7 @@ public static class Scene
         BlockerNode(credit, "Background Btn");
         Button(credit, "Close Btn", typeof(DMUICreditCloseBtn));
         Label(credit, "Developed By", "Developed by");
-        Label(credit, "ZALNOVEX", "ZALNOVEX");
+        Label(credit, "ZALNOVEX", "Studio");
         Button(credit, "ZALNOVEX URL Btn", typeof(DMUIDMONGSURLBtn));
         Button(credit, "ZALNOVEX FB Btn", typeof(DMUIDMONGSFBBtn));
         Button(credit, "ZALNOVEX TW Btn", typeof(DMUIDMONGSTWBtn));
@@ -162,7 +162,7 @@ public static class Scene
         Label(members, "Art", "Art");
         Label(members, "Artist Name", "Artist");
         Label(members, "Music", "Music");
-        Label(members, "Songwriter", "Kevin MacLeod");
+        Label(members, "Songwriter", "Songwriter");
         Label(members, "Sont Title", "Songs from incompetech.com").AddComponent<DMUICreditMusicUrlBtn>().gameObject.AddComponent<BoxCollider>();
         Label(members, "License", "Licensed under Creative Commons: By Attribution 3.0").AddComponent<DMUICreditMusicLicenseBtn>().gameObject.AddComponent<BoxCollider>();
         Label(Node(creditView, "Games", typeof(DMUICreditGames)), "Our Games", "Our games");

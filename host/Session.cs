@@ -65,13 +65,12 @@ public class Session
         Collider c = go.GetComponent<Collider>();
         return go.activeInHierarchy && c != null && c.enabled && Alpha(go) > 0.001f;
     }
-    /// <summary>What is visible of an object: the product of its and its parents' widget and panel alphas.</summary>
-    public static float Alpha(GameObject go)
+    /// <summary>What is visible of an object: the final alpha of the nearest widget or panel at or above it.</summary>
+    static float Alpha(GameObject go)
     {
-        float a = 1f;
         for (Transform t = go.transform; t != null; t = t.parent)
-            foreach (UIRect r in t.gameObject.GetComponents<UIRect>()) a *= r.alpha;
-        return a;
+            if (t.GetComponent<UIRect>() is UIRect r) return r.finalAlpha;
+        return 1f;
     }
     static bool Above(GameObject a, GameObject b)
     {

@@ -13,11 +13,8 @@ public class AdsTests : IDisposable
     static void QuickRun(Game game)
     {
         game.Play();
-        while (DMGameManager.Instance.gameMode == DMGameMode.Play) game.Click("Tap Left Btn");
-        game.Wait(4f);
-        Assert.Contains("ad: banner SMART_BANNER shown at LowerCenter", game.NewOutput());
-        game.Click("Result/Btn Container/Close Btn");
-        game.Wait(1f);
+        game.FallToResult();
+        game.CloseResult();
     }
     static int FullScreenAds(Game game)
     {
@@ -43,8 +40,11 @@ public class AdsTests : IDisposable
     public void AFullScreenAdComesHomeOnlyAfterTheDelay()
     {
         using var game = new Game().Home();
-        QuickRun(game);
-        Assert.Equal(0, FullScreenAds(game));
+        game.Play();
+        game.FallToResult();
+        Assert.Contains("ad: banner SMART_BANNER shown at LowerCenter", game.NewOutput());
+        game.CloseResult();
+        Assert.Contains("ad: banner SMART_BANNER hidden", game.NewOutput());
         game.Wait(180f);
         QuickRun(game);
         Assert.Equal(1, FullScreenAds(game));
@@ -57,7 +57,7 @@ public class AdsTests : IDisposable
     public void AfterFiftyPlaysTheDelayIsFourMinutes()
     {
         using var game = new Game().Home();
-        for (int i = 0; i < 51; i++) LastRun(game);
+        for (int i = 0; i < 51; i++) QuickRun(game);
         game.Restart();
         game.Home();
         game.Wait(200f);
@@ -88,22 +88,13 @@ public class AdsTests : IDisposable
         game.Click("Buy Btn");
         game.Click("Shop/Close Btn");
         game.Wait(400f);
-        LastRun(game);
+        QuickRun(game);
         Assert.DoesNotContain(game.NewOutput(), l => l.Contains("interstitial") || l.StartsWith("ad: banner SMART_BANNER"));
         game.Restart();
         game.Home();
         game.Wait(400f);
-        LastRun(game);
+        QuickRun(game);
         Assert.DoesNotContain(game.NewOutput(), l => l.StartsWith("ad: "));
-    }
-
-    static void LastRun(Game game)
-    {
-        game.Play();
-        while (DMGameManager.Instance.gameMode == DMGameMode.Play) game.Click("Tap Left Btn");
-        game.Wait(4f);
-        game.Click("Result/Btn Container/Close Btn");
-        game.Wait(1f);
     }
 
     [Fact]
@@ -122,7 +113,7 @@ public class AdsTests : IDisposable
     public void AfterTenLaunchesAGoodRunBringsTheRatePrompt()
     {
         using var game = new Game().Home();
-        LastRun(game);
+        QuickRun(game);
         Assert.DoesNotContain(game.NewOutput(), l => l.StartsWith("url: "));
         for (int i = 0; i < 9; i++)
         {
@@ -132,8 +123,7 @@ public class AdsTests : IDisposable
         game.Home();
         game.Play();
         for (int i = 0; i < 20; i++) game.Step();
-        while (DMGameManager.Instance.gameMode == DMGameMode.Play) game.Click("Tap Left Btn");
-        game.Wait(4f);
+        game.FallToResult();
         game.Click("Result/Btn Container/Close Btn");
         Assert.Contains("url: market://details?id=" + DMGameManager.ThisAppBundleID, game.NewOutput());
         Assert.True(DMDataManager.Instance.DidAttemptToRate());

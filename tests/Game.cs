@@ -58,6 +58,18 @@ public sealed class Game : IDisposable
         Click("SinglePlay Btn");
         Wait(1.5f);
     }
+    /// <summary>Taps left until the hero falls, then waits for the result panel to count up.</summary>
+    public void FallToResult()
+    {
+        while (DMGameManager.Instance.gameMode == DMGameMode.Play) Click("Tap Left Btn");
+        Wait(4f);
+    }
+    public void CloseResult()
+    {
+        Click("Result/Btn Container/Close Btn");
+        Wait(1f);
+    }
+
     /// <summary>Taps toward the path block of the next row, as a player reading the board would.</summary>
     public void Step()
     {

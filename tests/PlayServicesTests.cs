@@ -21,12 +21,10 @@ public class PlayServicesTests : IDisposable
         for (int i = 0; i < 60; i++) game.Step();
         game.Click("Item Fill Btn/Background");
         int score = DMDataManager.Instance.GetCurrScoreNum();
-        while (DMGameManager.Instance.gameMode == DMGameMode.Play) game.Click("Tap Left Btn");
-        game.Wait(4f);
+        game.FallToResult();
         game.Click("Result/Btn Container/Share Btn");
         Assert.Contains(game.NewOutput(), l => l.StartsWith("share: ") && l.Contains("I scored " + DMDataManager.Instance.GetCurrScoreNum() + " pts") && l.EndsWith("image 720x1280"));
-        game.Click("Result/Btn Container/Close Btn");
-        game.Wait(1f);
+        game.CloseResult();
 
         game.Click("Leaderboard Btn");
         Assert.Contains("leaderboard: leaderboard_best_score best " + DMDataManager.Instance.GetBestScoreNum() + " by " + Environment.UserName, game.NewOutput());

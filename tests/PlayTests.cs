@@ -57,8 +57,7 @@ public class RunEndTests
         Assert.Equal(DMGameMode.Result, DMGameManager.Instance.gameMode);
         Assert.Equal(score, game.Label("Result/Process Container/Score Value"));
         Assert.Equal("0", game.Label("Result/Prize Container/Amount"));
-        game.Click("Result/Btn Container/Close Btn");
-        game.Wait(1f);
+        game.CloseResult();
         Assert.Equal(DMGameMode.Home, DMGameManager.Instance.gameMode);
         Assert.Equal("Best", game.Label("Top/My Info/Score Type"));
         Assert.Equal(score, game.Label("Top/My Info/Score Num"));
@@ -125,11 +124,9 @@ public class BlockItemTests
         Assert.True(path && chip);
 
         int reward = DMDataManager.Instance.GetResultRewardAmountWithoutVideoShare();
-        while (DMGameManager.Instance.gameMode == DMGameMode.Play) game.Click("Tap Left Btn");
-        game.Wait(4f);
+        game.FallToResult();
         Assert.Equal(reward.ToString(), game.Label("Result/Prize Container/Amount"));
-        game.Click("Result/Btn Container/Close Btn");
-        game.Wait(1f);
+        game.CloseResult();
         Assert.Equal((50 + reward).ToString(), game.Label("Home/Chip Info Container/Pivot/Info/Amount"));
     }
 }

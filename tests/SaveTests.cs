@@ -13,10 +13,8 @@ public class SaveTests
         game.Click("Menu/Rate Btn");
         game.Play();
         for (int i = 0; i < 12; i++) game.Step();
-        while (DMGameManager.Instance.gameMode == DMGameMode.Play) game.Click("Tap Left Btn");
-        game.Wait(4f);
-        game.Click("Result/Btn Container/Close Btn");
-        game.Wait(1f);
+        game.FallToResult();
+        game.CloseResult();
     }
 
     [Fact]

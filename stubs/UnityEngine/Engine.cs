@@ -161,7 +161,7 @@ namespace UnityEngine
         }
         internal static void LogException(Exception e)
         {
-            Report("exception: " + e.GetType().Name + ": " + e.Message + " " + (Environment.GetEnvironmentVariable("STACK") != null ? e.StackTrace : e.StackTrace?.Split('\n').FirstOrDefault()?.Trim()));
+            Report("exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)

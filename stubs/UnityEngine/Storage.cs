@@ -55,7 +55,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static readonly string root = Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         static readonly string[] extensions = { ".png", ".wav", ".csv", ".txt" };
