@@ -44,7 +44,9 @@ public class AdsTests : IDisposable
         game.FallToResult();
         Assert.Contains("ad: banner SMART_BANNER shown at LowerCenter", game.NewOutput());
         game.CloseResult();
-        Assert.Contains("ad: banner SMART_BANNER hidden", game.NewOutput());
+        string[] home = game.NewOutput();
+        Assert.Contains("ad: banner SMART_BANNER hidden", home);
+        Assert.DoesNotContain(home, l => l.Contains("interstitial") || l.Contains("more apps"));
         game.Wait(180f);
         QuickRun(game);
         Assert.Equal(1, FullScreenAds(game));

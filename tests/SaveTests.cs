@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -76,5 +77,21 @@ public class SaveTests
             Assert.Equal("1 / 3", game.Label("Items/Item Ice Btn/Amount"));
         }
         finally { SystemInfo.deviceUniqueIdentifier = device; }
+    }
+
+    [Fact]
+    public void AlteredMemoryIsCaughtWithTheCheatAlert()
+    {
+        using var game = new Game().Home();
+        EarnAndSpend(game);
+        FieldInfo field = typeof(DMDataManager).GetField("bestScoreObscured", BindingFlags.Instance | BindingFlags.NonPublic);
+        object best = field.GetValue(DMDataManager.Instance);
+        best.GetType().GetField("hiddenValue", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(best, 99999);
+        field.SetValue(DMDataManager.Instance, best);
+        game.Play();
+        game.Step();
+        game.Wait(0.5f);
+        Assert.Equal("Warning!!!", game.Label("Alert/Title Label"));
+        Assert.Equal(50, DMDataManager.Instance.GetCurrentChipAmountNum());
     }
 }
