@@ -51,17 +51,15 @@ public static class Scene
         depth = 0;
 
         GameObject top = Node(root, "Top", typeof(DMUIGeneralTopContainer), typeof(UIWidget));
-        GameObject my = Node(top, "My Info", typeof(DMUIMyInfoContainer), typeof(UIWidget));
-        Node(my, "Photo", typeof(UITexture));
-        Label(my, "Name", "");
-        Label(my, "Score Type", "");
-        Label(my, "Score Num", "");
-        Sprite(my, "Best Indicator", "best");
-        GameObject opponent = Node(top, "Opponent Info", typeof(DMUIOpponentInfoContainer), typeof(UIWidget));
-        Node(opponent, "Photo", typeof(UITexture));
-        Label(opponent, "Name", "");
-        Label(opponent, "Score Type", "Score");
-        Label(opponent, "Score Num", "");
+        foreach (Type slotType in new[] { typeof(DMUIMyInfoContainer), typeof(DMUIOpponentInfoContainer) })
+        {
+            GameObject slot = Node(top, slotType == typeof(DMUIMyInfoContainer) ? "My Info" : "Opponent Info", slotType, typeof(UIWidget));
+            Node(slot, "Photo", typeof(UITexture));
+            Label(slot, "Name", "");
+            Label(slot, "Score Type", "Score");
+            Label(slot, "Score Num", "");
+            if (slotType == typeof(DMUIMyInfoContainer)) Sprite(slot, "Best Indicator", "best");
+        }
         Sprite(top, "VS", "vs");
         Sprite(top, "Bottom Line", "button");
 

@@ -16,6 +16,16 @@ public class AdsTests : IDisposable
         game.FallToResult();
         game.CloseResult();
     }
+    /// <summary>No full-screen ad on coming home after quiet seconds; one after more seconds on top.</summary>
+    static void AdComesAfter(Game game, float quiet, float more)
+    {
+        game.Wait(quiet);
+        QuickRun(game);
+        Assert.Equal(0, FullScreenAds(game));
+        game.Wait(more);
+        QuickRun(game);
+        Assert.Equal(1, FullScreenAds(game));
+    }
     static int FullScreenAds(Game game)
     {
         return game.NewOutput().Count(l => l == "ad: chartboost interstitial" || l == "ad: chartboost more apps" || l == "ad: admob interstitial");
@@ -47,9 +57,7 @@ public class AdsTests : IDisposable
         string[] home = game.NewOutput();
         Assert.Contains("ad: banner SMART_BANNER hidden", home);
         Assert.DoesNotContain(home, l => l.Contains("interstitial") || l.Contains("more apps"));
-        game.Wait(180f);
-        QuickRun(game);
-        Assert.Equal(1, FullScreenAds(game));
+        AdComesAfter(game, 150f, 30f);
         game.Wait(100f);
         QuickRun(game);
         Assert.Equal(0, FullScreenAds(game));
@@ -62,12 +70,7 @@ public class AdsTests : IDisposable
         for (int i = 0; i < 51; i++) QuickRun(game);
         game.Restart();
         game.Home();
-        game.Wait(200f);
-        QuickRun(game);
-        Assert.Equal(0, FullScreenAds(game));
-        game.Wait(40f);
-        QuickRun(game);
-        Assert.Equal(1, FullScreenAds(game));
+        AdComesAfter(game, 200f, 40f);
     }
 
     [Fact]
@@ -78,12 +81,7 @@ public class AdsTests : IDisposable
         game.Click("IAP Chip Btn");
         game.Restart();
         game.Home();
-        game.Wait(200f);
-        QuickRun(game);
-        Assert.Equal(0, FullScreenAds(game));
-        game.Wait(100f);
-        QuickRun(game);
-        Assert.Equal(1, FullScreenAds(game));
+        AdComesAfter(game, 200f, 100f);
 
         game.Click("Chip Info Container");
         game.Wait(0.5f);
