@@ -28,7 +28,7 @@ public class EventDelegate
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
+    public enum Method { Linear, EaseOut }
 
     public Method method = Method.Linear;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
@@ -55,12 +55,7 @@ public abstract class UITweener : MonoBehaviour
         if (elapsed < delay) return;
         float f = duration <= 0f ? 1f : (elapsed - delay) / duration;
         if (f >= 1f) { Finish(); return; }
-        switch (method)
-        {
-            case Method.EaseIn: f = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - f)); break;
-            case Method.EaseOut: f = Mathf.Sin(0.5f * Mathf.PI * f); break;
-            case Method.EaseInOut: f = f - Mathf.Sin(f * 2f * Mathf.PI) / (2f * Mathf.PI); break;
-        }
+        if (method == Method.EaseOut) f = Mathf.Sin(0.5f * Mathf.PI * f);
         OnUpdate(animationCurve != null ? animationCurve.Evaluate(f) : f);
     }
 

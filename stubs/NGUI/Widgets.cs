@@ -99,7 +99,6 @@ public class UIAtlas : MonoBehaviour
 public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
 
     /// <summary>Lays the active children out in one row, a cell apart.</summary>
     public void Reposition()

@@ -88,7 +88,7 @@ namespace UnityEngine
         Material instanceMaterial;
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public Material material { get { return instanceMaterial ?? (instanceMaterial = new Material()); } set { instanceMaterial = value; } }
+        public Material material { get { return instanceMaterial ?? (instanceMaterial = new Material()); } }
     }
     public class SpriteRenderer : Renderer
     {

@@ -233,7 +233,6 @@ namespace UnityEngine
         public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-        public static float unscaledTime { get { return (float)realTime; } }
         public static float realtimeSinceStartup { get { return (float)realTime; } }
         public static int frameCount { get; private set; }
         internal static void Reset() { scaledTime = realTime = 0; frameCount = 0; timeScale = 1f; }
@@ -281,7 +280,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Report("log: " + message); }
-        public static void LogWarning(object message) { Engine.Report("warning: " + message); }
         public static void LogError(object message) { Engine.Report("error: " + message); }
     }
 

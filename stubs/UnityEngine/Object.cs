@@ -54,7 +54,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public string tag { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -134,7 +133,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; private set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
 
         internal void Attach(GameObject go) { gameObject = go; }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -205,7 +203,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.finished = true; }
         public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
@@ -236,17 +233,6 @@ namespace UnityEngine
             if (value != null) value.children.Add(this);
             else Engine.roots.Add(gameObject);
         }
-        public void SetParent(Transform p) { parent = p; }
-
-        public Vector3 lossyScale { get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); } }
-        public Vector3 position
-        {
-            get { return parent == null ? localPosition : parent.position + Vector3.Scale(parent.lossyScale, localPosition); }
-            set { localPosition = parent == null ? value : Vector3.Unscale(value - parent.position, parent.lossyScale); }
-        }
-
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public Transform Find(string path)
         {
             Transform t = this;

@@ -26,7 +26,7 @@ namespace UnityEngine
                         string[] p = line.Split('|');
                         if (p.Length != 3) continue;
                         string key = Uri.UnescapeDataString(p[1]), v = Uri.UnescapeDataString(p[2]);
-                        values[key] = p[0] == "i" ? int.Parse(v) : p[0] == "f" ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : (object)v;
+                        values[key] = p[0] == "i" ? int.Parse(v) : (object)v;
                     }
                 return values;
             }
@@ -37,18 +37,14 @@ namespace UnityEngine
             if (values == null) return;
             Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllLines(FilePath, values.Select(kv =>
-                (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "|" + Uri.EscapeDataString(kv.Key) + "|" +
-                Uri.EscapeDataString(Convert.ToString(kv.Value, System.Globalization.CultureInfo.InvariantCulture))));
+                (kv.Value is int ? "i" : "s") + "|" + Uri.EscapeDataString(kv.Key) + "|" + Uri.EscapeDataString(kv.Value.ToString())));
         }
 
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value; }
-        public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value; }
         internal static IEnumerable<string> Keys { get { return Values.Keys; } }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); }
     }
