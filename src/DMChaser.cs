@@ -40,7 +40,7 @@ public class DMChaser : MonoBehaviour
     {
         if (instance != null && instance != this)
         {
-            Destroy(gameObject);
+            Destroy(base.gameObject);
             return;
         }
 

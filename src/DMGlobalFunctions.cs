@@ -40,7 +40,7 @@ public class DMGlobalFunctions : MonoBehaviour
 		}
 		else
 		{
-			return (num / 1000000).ToString() + "," + (num % 1000000 / 1000).ToString("000") + "," + (num % 1000).ToString("000");
+			return GetModifiedNumberText(num / 1000000) + "," + (num % 1000000 / 1000).ToString("000") + "," + (num % 1000).ToString("000");
 		}
 	}
 }

@@ -19,7 +19,7 @@ public class DMHomeContainer : MonoBehaviour {
 		// A second copy destroys itself so Instance always names the first one awake.
 		if ( (instance != null) && (instance != this)) {
 			
-			Destroy(gameObject);
+			Destroy(base.gameObject);
 			return;
 		}
 		instance = this;

@@ -135,9 +135,8 @@ public class DMHomeHero : MonoBehaviour {
 			vec3Pos.x += moveOneStep;
 			transform.localPosition = vec3Pos;
 
-			// Compared by magnitude because the target and the walk share a sign; the hero stops
-			// one step past the target.
-			if ( Mathf.Abs( vec3Pos.x ) > Mathf.Abs( targetPosX ) ) {
+			// Compared along the walk's direction, so the hero stops one step past the target.
+			if ( ( vec3Pos.x - targetPosX ) * moveOneStep > 0 ) {
 
 				isWalk = false;
 				aniSpriteIndex = 0;

@@ -17,7 +17,7 @@ public class DMPlayContainer : MonoBehaviour
     {
         if (instance != null && instance != this)
         {
-            Destroy(gameObject);
+            Destroy(base.gameObject);
             return;
         }
 

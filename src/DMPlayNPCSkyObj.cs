@@ -93,9 +93,10 @@ public class DMPlayNPCSkyObj : DMPlayNPCObj
 		}
 		else
 		{
-			// Fade-out starts once the figure leaves the camera rectangle. Clouds spawn one block
-			// above the top edge, so they are already outside it.
-			if (vec3Pos.x < -DMGameManager.MainCamOrthoHalfWidth || vec3Pos.x > DMGameManager.MainCamOrthoHalfWidth || vec3Pos.y < -DMGameManager.MainCamOrthoHalfHeight || vec3Pos.y > DMGameManager.MainCamOrthoHalfHeight)
+			// Fade-out starts once the figure has left the camera rectangle: past a side or the top
+			// while moving away from it, or below the bottom. Figures spawn outside the rectangle
+			// and move into it, so they are not faded at their spawn point.
+			if ((vec3Pos.x < -DMGameManager.MainCamOrthoHalfWidth && speedPosX < 0f) || (vec3Pos.x > DMGameManager.MainCamOrthoHalfWidth && speedPosX > 0f) || vec3Pos.y < -DMGameManager.MainCamOrthoHalfHeight || (vec3Pos.y > DMGameManager.MainCamOrthoHalfHeight && speedPosY > 0f))
 			{
 				isHideAlphaAni = true;
 			}

@@ -93,7 +93,7 @@ public class DMQualityManager : MonoBehaviour
         // never compared.
         float[] thresholds = new float[] { 5, 30, 80, 130, 200, 320 };
 
-        int maxLevel = QualitySettings.GetQualityLevel();
+        int maxLevel = Mathf.Min(QualitySettings.names.Length, thresholds.Length) - 1;
         int chosenQuality = 0;
         // The loop reads thresholds[chosenQuality + 1], so maxLevel is what bounds this index.
         while (chosenQuality < maxLevel && fillrate > complexity * thresholds[chosenQuality + 1])

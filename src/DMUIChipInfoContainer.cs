@@ -119,6 +119,7 @@ public class DMUIChipInfoContainer : MonoBehaviour {
 	{
 		addLabel.alpha = 0;
 		amountNum = DMDataManager.Instance.GetCurrentChipAmountNum();
+		amountLabel.text = DMGlobalFunctions.GetModifiedNumberText(amountNum);
 		TweenAlpha.Begin(this.gameObject, 0.3f, 1);
 	}
 	

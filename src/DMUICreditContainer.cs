@@ -19,7 +19,7 @@ public class DMUICreditContainer : MonoBehaviour {
 	void Awake() {
 		// A second copy destroys itself so Instance keeps pointing to the first.
 		if(instance != null && instance != this) {
-			Destroy(this.gameObject);
+			Destroy(base.gameObject);
 			return;
 		}
 

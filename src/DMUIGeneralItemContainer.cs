@@ -15,7 +15,7 @@ public class DMUIGeneralItemContainer : MonoBehaviour
         // container ever drives these buttons.
         if (instance != null && instance != this)
         {
-            Destroy(gameObject);
+            Destroy(base.gameObject);
             return;
         }
         else

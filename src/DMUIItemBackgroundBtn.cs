@@ -12,6 +12,6 @@ public class DMUIItemBackgroundBtn : MonoBehaviour
 
     void OnClick()
     {
-        item.Clicked();
+        if (item != null) item.Clicked();
     }
 }

@@ -38,6 +38,11 @@ public class AdsTests : IDisposable
         game.Click("Free Chip Btn");
         Assert.Contains("ad: chartboost rewarded video", game.NewOutput());
         Assert.Equal(120, DMDataManager.Instance.GetCurrentChipAmountNum());
+        game.Click("Chip Info Container");
+        game.Wait(0.5f);
+        game.Click("Shop/Close Btn");
+        game.Wait(0.5f);
+        Assert.Equal("120", game.Label("Home/Chip Info Container/Pivot/Info/Amount"));
         game.Wait(4f);
         game.Click("Chip Info Container");
         game.Wait(0.5f);

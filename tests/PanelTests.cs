@@ -90,6 +90,9 @@ public class PanelTests
             "url: http://www.incompetech.com", "url: http://creativecommons.org/licenses/by/3.0/",
             "url: market://details?id=com.gamestudio.games.daebark00", "url: market://details?id=com.gamestudio.games.stepbystep",
             "url: market://details?id=com.gamestudio.games.runnerrunpro", "url: market://details?id=com.gamestudio.games.blocking" }, urls);
+        var copy = new GameObject("Credit Copy");
+        copy.AddComponent<DMUICreditContainer>();
+        Assert.True(copy == null, "a second credits container destroys itself");
         game.Click("Credit/Close Btn");
         game.Wait(0.5f);
         Assert.Null(game.Label("Credit/Scroll View/Games/Our Games"));

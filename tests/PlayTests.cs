@@ -21,6 +21,20 @@ public class PlayTests
         game.Wait(2f);
         Assert.Contains("music: The Path of the Goblin King", game.NewOutput());
         Assert.NotEqual(heroAt, DMHomeHero.Instance.transform.localPosition);
+        var stops = new System.Collections.Generic.List<float>();
+        bool looking = false;
+        for (int i = 0; i < 120 && stops.Count < 4; i++)
+        {
+            game.Wait(0.5f);
+            bool look = System.Array.IndexOf(DMRenderManager.Instance.arrHeroLookSprite, DMHomeHero.Instance.GetComponent<SpriteRenderer>().sprite) >= 0;
+            if (look && !looking) stops.Add(DMHomeHero.Instance.transform.localPosition.x);
+            looking = look;
+        }
+        Assert.Equal(4, stops.Count);
+        for (int i = 1; i < stops.Count; i++) Assert.True(stops[i] * stops[i - 1] < 0, "each walk crosses the centre");
+        var copy = new GameObject("Home Copy");
+        copy.AddComponent<DMHomeContainer>();
+        Assert.True(copy == null, "a second scenery container destroys itself");
 
         game.Click("Tutorial/Close Btn");
         game.Restart();

@@ -74,4 +74,31 @@ public class ArtTests
         Assert.Contains(1, layers);
         Assert.Contains(39, layers);
     }
+
+    [Fact]
+    public void SkyFiguresCrossTheViewBeforeTheyFade()
+    {
+        using var game = new Game().Home();
+        game.Play();
+        var shown = new HashSet<DMPlayNPCSkyObj>();
+        var entered = new HashSet<DMPlayNPCSkyObj>();
+        for (int i = 0; i < 9 * 60; i++)
+        {
+            game.Session.Frame();
+            foreach (DMPlayNPCSkyObj sky in DMPlayNPCSkyContainer.Instance.GetComponentsInChildren<DMPlayNPCSkyObj>())
+            {
+                Vector3 at = sky.gameObject.transform.localPosition;
+                if (sky.GetComponent<SpriteRenderer>().sprite == null)
+                {
+                    if (shown.Remove(sky)) Assert.True(entered.Remove(sky), "a sky figure faded before it crossed the view");
+                }
+                else
+                {
+                    shown.Add(sky);
+                    if (Mathf.Abs(at.x) < DMGameManager.MainCamOrthoHalfWidth && Mathf.Abs(at.y) < DMGameManager.MainCamOrthoHalfHeight) entered.Add(sky);
+                }
+            }
+        }
+        Assert.NotEmpty(entered);
+    }
 }

@@ -296,8 +296,8 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        /// <summary>The highest of the six default levels, the one a player starts at.</summary>
-        public static int GetQualityLevel() { return 5; }
+        /// <summary>The six default levels.</summary>
+        public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
     }
 
     public enum KeyCode { None, Escape = 27 }
