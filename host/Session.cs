@@ -120,26 +120,27 @@ public class Session
     public static string Board()
     {
         DMPlayBlockObj[] blocks = DMPlayBlockContainer.Instance.GetComponentsInChildren<DMPlayBlockObj>();
-        var grid = new char[13, 7];
-        for (int i = 0; i < blocks.Length && i < 91; i++)
+        int rows = DMGameManager.BlockRowCount, cols = DMGameManager.BlockColCount;
+        var grid = new char[rows, cols];
+        for (int i = 0; i < blocks.Length && i < rows * cols; i++)
         {
             DMPlayBlockInfo info = blocks[i].GetBlockInfo();
-            grid[i / 7, i % 7] = info.sprite == null ? ' ' : info.hasBlockItem ? 'i' : !info.visible ? '.' : info.color.g < 1f ? '*' : '#';
+            grid[i / cols, i % cols] = info.sprite == null ? ' ' : info.hasBlockItem ? 'i' : !info.visible ? '.' : info.color.g < 1f ? '*' : '#';
         }
         int heroCol = DMPlayHero.Instance.colIndex;
-        if (heroCol >= 0 && heroCol < 7) grid[DMGameManager.HeroPosYBlockCount, heroCol] = 'H';
+        if (heroCol >= 0 && heroCol < cols) grid[DMGameManager.HeroPosYBlockCount, heroCol] = 'H';
         Transform chaser = DMChaser.Instance.transform;
         if (DMChaser.Instance.GetComponent<SpriteRenderer>().enabled)
         {
             int row = (int)Math.Round((chaser.localPosition.y - DMGameManager.BlockStartPosY) / DMGameManager.BlockSize);
             int col = (int)Math.Round((chaser.localPosition.x - DMGameManager.BlockStartPosX) / DMGameManager.BlockSize);
-            if (row >= 0 && row < 13 && col >= 0 && col < 7) grid[row, col] = 'C';
+            if (row >= 0 && row < rows && col >= 0 && col < cols) grid[row, col] = 'C';
         }
         var sb = new StringBuilder();
-        for (int r = 12; r >= 0; r--)
+        for (int r = rows - 1; r >= 0; r--)
         {
             sb.Append('|');
-            for (int c = 0; c < 7; c++) sb.Append(grid[r, c]);
+            for (int c = 0; c < cols; c++) sb.Append(grid[r, c]);
             sb.AppendLine("|");
         }
         return sb.ToString();

@@ -42,13 +42,13 @@ public class DMPlayBlockContainer : MonoBehaviour {
 
 		blockThemeHelper = this.GetComponent<DMPlayBlockThemeHelper>(); 
 		// Row 12, the topmost, sits 12 block sizes above the start.
-		BlockLastPosY = DMGameManager.BlockStartPosY + DMGameManager.BlockSize * 12;
+		BlockLastPosY = DMGameManager.BlockStartPosY + DMGameManager.BlockSize * (DMGameManager.BlockRowCount - 1);
 
-		float blockScale = DMGameManager.BlockObjScale * 0.98f;
+		float blockScale = DMGameManager.BlockObjScale * DMGameManager.BlockObjSizeRatio;
 
 		blockThemeHelper.Create();
 		
-		arrBlockObj = new DMPlayBlockObj[13,7];
+		arrBlockObj = new DMPlayBlockObj[DMGameManager.BlockRowCount,DMGameManager.BlockColCount];
 
 
         Vector3 vec3Pos = new Vector3(0, DMGameManager.BlockStartPosY, 0);
@@ -60,32 +60,32 @@ public class DMPlayBlockContainer : MonoBehaviour {
         Object resource = Resources.Load("Prefab/2D/Play/Block Obj");
 		// Fade steps from the edges: rows 0..3 get 0.2, 0.4, 0.6 and 0.8; row 0 is then cut to
 		// 0.15.
-		float[] arrBlockColorRatio = new float[4];
+		float[] arrBlockColorRatio = new float[DMGameManager.BlockTransCount];
 		float currColorRatio = 1;
 		float plusColorRatio = 0.2f;
-		for (int i = 3; i >= 0; i--)
+		for (int i = DMGameManager.BlockTransCount - 1; i >= 0; i--)
 		{
 			currColorRatio -= plusColorRatio;
 			arrBlockColorRatio[i] = currColorRatio;
         }
         arrBlockColorRatio[0] *= 0.75f;
 
-        for (int i = 0; i < 13; ++i)
+        for (int i = 0; i < DMGameManager.BlockRowCount; ++i)
         {
 
             vec3Pos.x = DMGameManager.BlockStartPosX;
 
-			if (i < 4) {
+			if (i < DMGameManager.BlockTransCount) {
 				blockObjColorRatio = arrBlockColorRatio[i];
-			} else if (i >= 9) {
+			} else if (i >= DMGameManager.BlockRowCount - DMGameManager.BlockTransCount) {
 				// Top rows mirror the bottom: row 12 uses entry 0, row 9 uses entry 3.
-				blockObjColorRatio = arrBlockColorRatio[ 13 - i - 1 ];
+				blockObjColorRatio = arrBlockColorRatio[ DMGameManager.BlockRowCount - i - 1 ];
 			} else {
 				blockObjColorRatio = 1;
 			}
 
 
-            for (int j = 0; j < 7; ++j)
+            for (int j = 0; j < DMGameManager.BlockColCount; ++j)
             {
 
                 blockObj = ((GameObject)Instantiate(resource)).GetComponent<DMPlayBlockObj>();
@@ -104,10 +104,10 @@ public class DMPlayBlockContainer : MonoBehaviour {
     public void StartHomeMode()
     {
 
-        for (int i = 0; i < 13; ++i)
+        for (int i = 0; i < DMGameManager.BlockRowCount; ++i)
         {
 
-            for (int j = 0; j < 7; ++j)
+            for (int j = 0; j < DMGameManager.BlockColCount; ++j)
             {
 
                 arrBlockObj[i, j].EmptyNPC();
@@ -125,10 +125,10 @@ public class DMPlayBlockContainer : MonoBehaviour {
 
 		// Each call fills arrNextBlockInfo with the next row, so rows fill bottom to top in
 		// generation order.
-		for (int i = 0; i < 13; ++i)
+		for (int i = 0; i < DMGameManager.BlockRowCount; ++i)
 		{
 			blockThemeHelper.CalcNextLine(false);
-			for (int j = 0; j < 7; ++j)
+			for (int j = 0; j < DMGameManager.BlockColCount; ++j)
 			{
 				blockObj = arrBlockObj[i, j];
 				blockObj.SetBlockInfo(blockThemeHelper.arrNextBlockInfo[j]);
@@ -147,16 +147,16 @@ public class DMPlayBlockContainer : MonoBehaviour {
 
         // 가장 밑에있는 라인을 먼저 세팅
         // 기존에 있던 데이터를 위로 올린므로, 가장 상단의 라인을 맨밑으로 밀어내면 음... 상단을 밑으로 내려서 셋팅한다는 표현이 애매하긴한데 ㅡㅡ;
-        for (int i = 0; i < 7; ++i) {
+        for (int i = 0; i < DMGameManager.BlockColCount; ++i) {
 
             // Row 0 is overwritten by row 1, so its NPC and item are cleared first.
             arrBlockObj[0, i].EmptyNPC();
             arrBlockObj[0, i].EmptyBlockItem();
         }
         
-        for (int i = 0; i < 12; ++i) {
+        for (int i = 0; i < DMGameManager.BlockRowCount - 1; ++i) {
 
-            for (int j = 0; j < 7; ++j) {
+            for (int j = 0; j < DMGameManager.BlockColCount; ++j) {
 
                 arrBlockObj[i, j].SetBlockInfo(arrBlockObj[i + 1, j].GetBlockInfo());
             }
@@ -167,25 +167,25 @@ public class DMPlayBlockContainer : MonoBehaviour {
 		blockThemeHelper.CalcNextLine(true);
 
 
-        for (int i = 0; i < 7; ++i)
+        for (int i = 0; i < DMGameManager.BlockColCount; ++i)
         {
-            arrBlockObj[12, i].SetBlockInfo(blockThemeHelper.arrNextBlockInfo[i]);
+            arrBlockObj[DMGameManager.BlockRowCount - 1, i].SetBlockInfo(blockThemeHelper.arrNextBlockInfo[i]);
         }
 
-		if ( heroMoveIndex < 0 || heroMoveIndex > 6 ) {
+		if ( heroMoveIndex < 0 || heroMoveIndex > DMGameManager.BlockColCount - 1 ) {
 			return false;
 		}
-		if ( arrBlockObj[4, heroMoveIndex].IsEmpty() ) {
+		if ( arrBlockObj[DMGameManager.HeroPosYBlockCount, heroMoveIndex].IsEmpty() ) {
 			return false;
 		}
-		arrBlockObj[4, heroMoveIndex].HeroStepThis();
+		arrBlockObj[DMGameManager.HeroPosYBlockCount, heroMoveIndex].HeroStepThis();
 		return true;
 	}
 
     public DMPlayBlockObj GetPathBlockObj(int rowIndex)
     {
 
-        for (int i = 0; i < 7; ++i) {
+        for (int i = 0; i < DMGameManager.BlockColCount; ++i) {
 
             if ( arrBlockObj[rowIndex, i].GetBlockInfo().isPath) {
                 return arrBlockObj[rowIndex, i];
@@ -200,10 +200,10 @@ public class DMPlayBlockContainer : MonoBehaviour {
     {
 
         // Items affect only rows from the hero's row 4 upward.
-        for (int i = 4; i < 13; ++i)
+        for (int i = DMGameManager.HeroPosYBlockCount; i < DMGameManager.BlockRowCount; ++i)
         {
 
-            for (int j = 0; j < 7; ++j)
+            for (int j = 0; j < DMGameManager.BlockColCount; ++j)
             {
                 arrBlockObj[i, j].ItemFillBlock();
             }
@@ -213,10 +213,10 @@ public class DMPlayBlockContainer : MonoBehaviour {
     public void ItemShowPath()
     {
 
-        for (int i = 4; i < 13; ++i)
+        for (int i = DMGameManager.HeroPosYBlockCount; i < DMGameManager.BlockRowCount; ++i)
         {
 
-            for (int j = 0; j < 7; ++j)
+            for (int j = 0; j < DMGameManager.BlockColCount; ++j)
             {
                 arrBlockObj[i, j].ItemShowPath();
             }

@@ -49,7 +49,7 @@ public class DMPlayBlockThemeHelper : MonoBehaviour
     {
         sb = new StringBuilder();
         
-        arrNextBlockInfo = new DMPlayBlockInfo[7];
+        arrNextBlockInfo = new DMPlayBlockInfo[DMGameManager.BlockColCount];
         for (multiUseIndex = 0; multiUseIndex < arrNextBlockInfo.Length; multiUseIndex++)
             arrNextBlockInfo[multiUseIndex] = new DMPlayBlockInfo();
 
@@ -86,7 +86,7 @@ public class DMPlayBlockThemeHelper : MonoBehaviour
         currThemeType = DMBlockThemeType.Bridge;
         currThemeName = currThemeType.ToString().ToLower();
         // The first theme is centred: bridge width 3 starts at column (7-3)/2 = 2.
-        currThemeStartColIndex = (7 - dicColCountPerTheme[currThemeType]) / 2;
+        currThemeStartColIndex = (DMGameManager.BlockColCount - dicColCountPerTheme[currThemeType]) / 2;
         InitNextThemeTypeInfo();
 
         randEmptyBlockRange = RandEmptyBlockRangeMax;
@@ -110,7 +110,7 @@ public class DMPlayBlockThemeHelper : MonoBehaviour
                 nextThemeType = DMBlockThemeType.Asphalt;
         }
 
-        nextThemeStartColIndex = Random.Range(0, 7 - dicColCountPerTheme[nextThemeType] + 1);
+        nextThemeStartColIndex = Random.Range(0, DMGameManager.BlockColCount - dicColCountPerTheme[nextThemeType] + 1);
         // Clamps the next theme's span so it overlaps the current one by at least one column,
         // keeping the path able to cross over.
         if (nextThemeStartColIndex > currThemeStartColIndex + dicColCountPerTheme[currThemeType] - 1)
@@ -133,7 +133,7 @@ public class DMPlayBlockThemeHelper : MonoBehaviour
     public void CalcNextLine(bool addRandomEmptyBlock)
     {
         // SetEmpty runs first so columns outside the theme span stay without sprite.
-        for (multiUseIndex = 0; multiUseIndex < 7; multiUseIndex++)
+        for (multiUseIndex = 0; multiUseIndex < DMGameManager.BlockColCount; multiUseIndex++)
             arrNextBlockInfo[multiUseIndex].SetEmpty();
 
         switch (currThemeType)
@@ -262,7 +262,7 @@ public class DMPlayBlockThemeHelper : MonoBehaviour
             arrNextBlockInfo[multiUseIndex].sprite = DMRenderManager.Instance.dicCommonSprite[sb.ToString()];
 
             // About one in seven blocks gets an NPC for this theme.
-            arrNextBlockInfo[multiUseIndex].npc = Random.Range(0, 7) == 0 ? DMPlayNPCFixedOnBlockContainer.Instance.GetNPC(currThemeType, -1) : null;
+            arrNextBlockInfo[multiUseIndex].npc = Random.Range(0, DMPlayNPCFixedOnBlockContainer.RandRange) == 0 ? DMPlayNPCFixedOnBlockContainer.Instance.GetNPC(currThemeType, -1) : null;
         }
     }
 
@@ -281,12 +281,12 @@ public class DMPlayBlockThemeHelper : MonoBehaviour
             else if (multiUseIndex - currThemeStartColIndex <= asphaleCount / 2 + 2 && multiUseIndex - currThemeStartColIndex >= asphaleCount / 2 - 2)
             {
                 sb.AppendFormat("block-asphalt_0{0}", Random.Range(0, 3));
-                arrNextBlockInfo[multiUseIndex].npc = Random.Range(0, 7) == 0 ? DMPlayNPCFixedOnBlockContainer.Instance.GetNPC(currThemeType, 0) : null;
+                arrNextBlockInfo[multiUseIndex].npc = Random.Range(0, DMPlayNPCFixedOnBlockContainer.RandRange) == 0 ? DMPlayNPCFixedOnBlockContainer.Instance.GetNPC(currThemeType, 0) : null;
             }
             else
             {
                 sb.AppendFormat("block-asphalt_0{0}", Random.Range(6, 9));
-                arrNextBlockInfo[multiUseIndex].npc = Random.Range(0, 7) == 0 ? DMPlayNPCFixedOnBlockContainer.Instance.GetNPC(currThemeType, 1) : null;
+                arrNextBlockInfo[multiUseIndex].npc = Random.Range(0, DMPlayNPCFixedOnBlockContainer.RandRange) == 0 ? DMPlayNPCFixedOnBlockContainer.Instance.GetNPC(currThemeType, 1) : null;
             }
             arrNextBlockInfo[multiUseIndex].sprite = DMRenderManager.Instance.dicCommonSprite[sb.ToString()];
         }

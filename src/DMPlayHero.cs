@@ -61,10 +61,10 @@ public class DMPlayHero : MonoBehaviour
 		
 		// Feet sit four blocks above the bottom edge, measured from the centre of the lowest block
 		// row.
-		PosY = -(DMGameManager.MainCamOrthoHeight - DMGameManager.BlockSize) * 0.5f + DMGameManager.BlockSize * 4f;
+		PosY = -(DMGameManager.MainCamOrthoHeight - DMGameManager.BlockSize) * 0.5f + DMGameManager.BlockSize * DMGameManager.HeroPosYBlockCount;
 		vec3Pos = new Vector3(0f, PosY, 0f);
 		
-		arrMovePosX = new float[7];
+		arrMovePosX = new float[DMGameManager.BlockColCount];
 		// Lanes are centred on zero: index 0 is at -3 blocks, index 6 at +3, so index 3 is the
 		// middle lane.
 		float basePosX = -DMGameManager.BlockSize * 3f;
