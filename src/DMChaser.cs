@@ -111,7 +111,7 @@ public class DMChaser : MonoBehaviour
         transform.localScale = new Vector3(spriteScale, spriteScale, 1f);
         // Start height places the chaser below the bottom of the view by half its scaled sprite
         // height.
-        MinFallPosY = -(DMGameManager.MainCamOrthoHeight + DMGameManager.BlockSize * chaserRenderer.sprite.rect.height / 32f) * 0.5f;
+        MinFallPosY = -(DMGameManager.MainCamOrthoHeight + DMGameManager.BlockSize * chaserRenderer.sprite.rect.height / DMGameManager.CharacterStandardImgSize) * 0.5f;
         ThresholdFallDist = MinFallPosY + DMGameManager.BlockSize * 2f;
     }
     public void StartChase()

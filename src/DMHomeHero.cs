@@ -86,7 +86,7 @@ public class DMHomeHero : MonoBehaviour {
 		
 
 		// 스프라이트 원본 폭이 32이고, 1유닛 34 x 100 / 32 이런식으로 표현
-		HeroScale = DMHomeContainer.HeroSize * 100 / 32f;
+		HeroScale = DMHomeContainer.HeroSize * DMGameManager.DefaultSpritePixelsToUnits / DMGameManager.CharacterStandardImgSize;
 
 
 		vec3Scale = new Vector3( HeroScale, HeroScale, 1f );

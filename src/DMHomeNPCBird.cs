@@ -58,7 +58,7 @@ public class DMHomeNPCBird : DMHomeNPCObj {
 
 		// Starts half a sprite width beyond the right edge, so it enters unseen; 32 is the source
 		// pixel width per unit size.
-		vec3Pos.x = DMGameManager.MainCamOrthoHalfWidth + renderer.sprite.rect.width / 32f * sizeRatio * 0.5f;
+		vec3Pos.x = DMGameManager.MainCamOrthoHalfWidth + renderer.sprite.rect.width / DMGameManager.CharacterStandardImgSize * sizeRatio * 0.5f;
 		vec3Pos.y = Random.Range( 0.2f, 0.5f ) * DMHomeContainer.Height;
 		transform.localPosition = vec3Pos;
 		

@@ -29,8 +29,8 @@ public class DMHomeNPCCar : DMHomeNPCObj {
 
         float sizeRatio = DMHomeContainer.HeroSize * 0.6f;
 		
-		vec3Pos.x = DMGameManager.MainCamOrthoHalfWidth + renderer.sprite.rect.width / 32f * sizeRatio * 0.5f;
-		vec3Pos.y = -0.25f * DMHomeContainer.Height + renderer.sprite.rect.height / 32f * sizeRatio * 0.5f;
+		vec3Pos.x = DMGameManager.MainCamOrthoHalfWidth + renderer.sprite.rect.width / DMGameManager.CharacterStandardImgSize * sizeRatio * 0.5f;
+		vec3Pos.y = -0.25f * DMHomeContainer.Height + renderer.sprite.rect.height / DMGameManager.CharacterStandardImgSize * sizeRatio * 0.5f;
 		transform.localPosition = vec3Pos;
 		
 		

@@ -26,7 +26,7 @@ public class DMHomeNPCEnemy : DMHomeNPCObj {
         vec3Pos.x = Random.Range(-DMGameManager.MainCamOrthoHalfWidth, DMGameManager.MainCamOrthoHalfWidth);
 
 		
-		vec3Pos.y = -.14f * DMHomeContainer.Height + renderer.sprite.rect.height / 32f * sizeRatio * 0.5f;
+		vec3Pos.y = -.14f * DMHomeContainer.Height + renderer.sprite.rect.height / DMGameManager.CharacterStandardImgSize * sizeRatio * 0.5f;
 		transform.localPosition = vec3Pos;
 		
 		

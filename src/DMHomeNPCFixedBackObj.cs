@@ -62,7 +62,7 @@ public class DMHomeNPCFixedBackObj : DMHomeNPCObj {
 		
 		// Bottom of the sprite rests on the line 0.15 of Height below centre, whatever its scaled
 		// height.
-		vec3Pos.y = -0.15f * DMHomeContainer.Height + renderer.sprite.rect.height / 32f * sizeRatio * 0.5f;
+		vec3Pos.y = -0.15f * DMHomeContainer.Height + renderer.sprite.rect.height / DMGameManager.CharacterStandardImgSize * sizeRatio * 0.5f;
 		transform.localPosition = vec3Pos;
 		
 		

@@ -34,7 +34,7 @@ public class DMHomeNPCFixedFrontObj : DMHomeNPCObj {
 
 		
 		// Bottom sits a little below the container's lower edge, so the grass base is cut off.
-		vec3Pos.y = -.55f * DMHomeContainer.Height + renderer.sprite.rect.height / 32f * sizeRatio * 0.5f;
+		vec3Pos.y = -.55f * DMHomeContainer.Height + renderer.sprite.rect.height / DMGameManager.CharacterStandardImgSize * sizeRatio * 0.5f;
 		transform.localPosition = vec3Pos;
 
 

@@ -72,8 +72,7 @@ public abstract class DMHomeNPCObj : MonoBehaviour {
 	protected void SetScale( float size ) {
 		
 		// 스프라이트 원본 폭이 32이고, 1유닛 34 x 100 / 32 이런식으로 표현
-		float temp = size * 100 / 32f;
-		vec3Scale.x = vec3Scale.y = temp;
+		vec3Scale.x = vec3Scale.y = size * DMGameManager.DefaultSpritePixelsToUnits / DMGameManager.CharacterStandardImgSize;
 		transform.localScale = vec3Scale;
 	}
 	

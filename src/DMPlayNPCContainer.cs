@@ -37,7 +37,7 @@ public class DMPlayNPCContainer : MonoBehaviour
 	private void Start()
 	{
 		// Block size is taken as 32 units per block in sprite space; a block size of 64 gives 1.0.
-		NPCObjOnBlockPosYRatio = 0.5f * DMGameManager.BlockSize / 32f;
+		NPCObjOnBlockPosYRatio = 0.5f * DMGameManager.BlockSize / DMGameManager.CharacterStandardImgSize;
 	}
 
 	public void StartHomeMode ()
