@@ -37,8 +37,8 @@ public class DMADBannerManager : MonoBehaviour
 		lAdFrame = new List<DMADFrame>( 1 );
 		DMADFrame adFrame = null;
 		#if (UNITY_IPHONE && ! UNITY_EDITOR) || (UNITY_ANDROID && ! UNITY_EDITOR) || UNITY_WP8
-		adFrame = (DMADFrame) this.gameObject.GetComponent<DMADGoogleMobileAds>();
-		if(adFrame == null) adFrame = (DMADFrame) this.gameObject.AddComponent<DMADGoogleMobileAds>();
+		adFrame = this.gameObject.GetComponent<DMADGoogleMobileAds>();
+		if(adFrame == null) adFrame = this.gameObject.AddComponent<DMADGoogleMobileAds>();
 		lAdFrame.Add ( adFrame );
 		#endif
 		

@@ -41,14 +41,14 @@ public class DMADInterstitialManager : MonoBehaviour
 		DMADFrame adFrame = null;
 		
 		#if UNITY_IPHONE || UNITY_ANDROID || UNITY_WP8
-		adFrame = (DMADFrame) this.gameObject.GetComponent<DMADChartboost>();
-		if(adFrame == null) adFrame = (DMADFrame) this.gameObject.AddComponent<DMADChartboost>();
+		adFrame = this.gameObject.GetComponent<DMADChartboost>();
+		if(adFrame == null) adFrame = this.gameObject.AddComponent<DMADChartboost>();
 		lAdFrame.Add ( adFrame );
 		#endif
 		
 		#if (UNITY_IPHONE && ! UNITY_EDITOR) || (UNITY_ANDROID && ! UNITY_EDITOR) || UNITY_WP8
-		adFrame = (DMADFrame) this.gameObject.GetComponent<DMADGoogleMobileAds>();
-		if(adFrame == null) adFrame = (DMADFrame) this.gameObject.AddComponent<DMADGoogleMobileAds>();
+		adFrame = this.gameObject.GetComponent<DMADGoogleMobileAds>();
+		if(adFrame == null) adFrame = this.gameObject.AddComponent<DMADGoogleMobileAds>();
 		lAdFrame.Add ( adFrame );
 		#endif
 		

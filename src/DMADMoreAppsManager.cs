@@ -38,8 +38,8 @@ public class DMADMoreAppsManager : MonoBehaviour
 		DMADFrame adFrame = null;
 		
 		#if UNITY_IPHONE || UNITY_ANDROID || UNITY_WP8
-		adFrame = (DMADFrame) this.gameObject.GetComponent<DMADChartboost>();
-		if(adFrame == null) adFrame = (DMADFrame) this.gameObject.AddComponent<DMADChartboost>();
+		adFrame = this.gameObject.GetComponent<DMADChartboost>();
+		if(adFrame == null) adFrame = this.gameObject.AddComponent<DMADChartboost>();
 		lAdFrame.Add ( adFrame );
 		#endif
 

@@ -40,14 +40,14 @@ public class DMADRewardVideoManager : MonoBehaviour
 		DMADFrame adFrame = null;
 		
 		#if UNITY_IPHONE || UNITY_ANDROID || UNITY_WP8
-		adFrame = (DMADFrame) this.gameObject.GetComponent<DMADChartboost>();
-		if(adFrame == null) adFrame = (DMADFrame) this.gameObject.AddComponent<DMADChartboost>();
+		adFrame = this.gameObject.GetComponent<DMADChartboost>();
+		if(adFrame == null) adFrame = this.gameObject.AddComponent<DMADChartboost>();
 		lAdFrame.Add ( adFrame );
 		#endif
 		
 		#if (UNITY_IPHONE && ! UNITY_EDITOR) || (UNITY_ANDROID && ! UNITY_EDITOR) || UNITY_WP8
-		adFrame = (DMADFrame) this.gameObject.GetComponent<DMADAdColony>();
-		if(adFrame == null) adFrame = (DMADFrame) this.gameObject.AddComponent<DMADAdColony>();
+		adFrame = this.gameObject.GetComponent<DMADAdColony>();
+		if(adFrame == null) adFrame = this.gameObject.AddComponent<DMADAdColony>();
 		lAdFrame.Add ( adFrame );
 		#endif
 

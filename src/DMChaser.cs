@@ -68,7 +68,7 @@ public class DMChaser : MonoBehaviour
         vec3Pos = Vector3.zero;
         
         Transform itemIceTrans = transform.Find("Item Ice");
-        itemIceRenderer = ((Component)itemIceTrans).GetComponent<Renderer>() as SpriteRenderer;
+        itemIceRenderer = itemIceTrans.GetComponent<Renderer>() as SpriteRenderer;
         itemIceRenderer.enabled = false;
     }
 

@@ -324,8 +324,8 @@ public class DMDataManager : MonoBehaviour
 		if( adBannerManager != null ) adBannerManager.HideBannerAD();
 
 		// Contest
-		currScoreObscured						= ( int )0;
-		playItemChipRewardAmountObscured		= ( int )0;
+		currScoreObscured						= 0;
+		playItemChipRewardAmountObscured		= 0;
 
 		// Save
 		Save();
@@ -358,7 +358,7 @@ public class DMDataManager : MonoBehaviour
 	public void StartResultMode()
 	{
 		// Squence reward chips on result mode 
-		playResultRewardAmountObscured = ( int )GetResultRewardAmountWithoutVideoShare();
+		playResultRewardAmountObscured = GetResultRewardAmountWithoutVideoShare();
 
 		// Stat
 		{
@@ -453,7 +453,7 @@ public class DMDataManager : MonoBehaviour
 	/// <summary>just amount of footsteps</summary>
 	public void AddCurrScore( int addScore )
 	{
-		currScoreObscured += ( int )addScore;
+		currScoreObscured += addScore;
 		DMUIGeneralTopContainer.Instance.myInfoContainer.SetCurrScore( GetCurrScoreNum(), ( int )currScoreObscured > bestScoreObscured ? true : false );
 	}
 	/// <summary>Footstep count at current play mode</summary>
@@ -533,11 +533,11 @@ public class DMDataManager : MonoBehaviour
 	public void AddPlayItemChipRewardAmount()
 	{
 		// Each picked item adds 10 chips, e.g. 3 items give 30.
-		playItemChipRewardAmountObscured += ( int )10;
+		playItemChipRewardAmountObscured += 10;
 	}
 	public void AddPlayResultRewardAmount( int addAmount )
 	{
-		playResultRewardAmountObscured += ( int )addAmount;
+		playResultRewardAmountObscured += addAmount;
 	}
 	#endregion
 	#endregion

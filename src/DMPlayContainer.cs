@@ -33,8 +33,8 @@ public class DMPlayContainer : MonoBehaviour
         gameObject = base.gameObject;
 
         blockItemPSTrans = base.transform.Find("PS Block Item");
-        blockItemPS = ((Component)blockItemPSTrans).GetComponent<ParticleSystem>();
-        ((Component)blockItemPS).GetComponent<Renderer>().sortingOrder = 9999;
+        blockItemPS = blockItemPSTrans.GetComponent<ParticleSystem>();
+        blockItemPS.GetComponent<Renderer>().sortingOrder = 9999;
     }
 
     public void StartHomeMode()
