@@ -270,7 +270,7 @@ public class DMChaser : MonoBehaviour
     {
         aniSpriteIndex = 0;
         // About ten catch frames over 2 s before the results start; the animation then loops on.
-        float time = 2f;
+        float time = DMGameManager.FinishPlayDuration;
         while (time >= 0f)
         {
             chaserRenderer.sprite = DMRenderManager.Instance.arrChaserCatchSprite[aniSpriteIndex];

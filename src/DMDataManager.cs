@@ -364,7 +364,7 @@ public class DMDataManager : MonoBehaviour
 		{
 			int iPlayingCountAllMode = PlayerPrefs.GetInt( strPlayingCountAllMode, 0 );
 			// Stops one below int.MaxValue so the increment cannot overflow.
-			if( iPlayingCountAllMode < 2147483646 )
+			if( iPlayingCountAllMode < int.MaxValue - 1 )
 			{
 				PlayerPrefs.SetInt( strPlayingCountAllMode, iPlayingCountAllMode + 1 );
 			}

@@ -119,7 +119,7 @@ public class DMPlayHero : MonoBehaviour
 	private IEnumerator EnuAni()
 	{
 		// Tap buttons stay locked for the first second of play, then the tap hint hides.
-		yield return new WaitForSeconds(1f);
+		yield return new WaitForSeconds(DMGameManager.StartPlayDelay);
 		
 		DMUIPlayContainer.Instance.tapLeftBtn.EnablePress();
 		DMUIPlayContainer.Instance.tapRightBtn.EnablePress();

@@ -103,7 +103,7 @@ public class DMUIAlertPanel : MonoBehaviour
 			StartCoroutine("EnuHide");
 		}
 		
-		TweenAlpha.Begin(gameObject, 0.3f, 1f);
+		TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 1f);
 	}
 	
 	private IEnumerator EnuHide ()
@@ -140,7 +140,7 @@ public class DMUIAlertPanel : MonoBehaviour
 		
 		StopCoroutine("EnuHide");
 		
-		TweenAlpha.Begin(gameObject, 0.3f, 0f);
+		TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 0f);
 		
 		isShown = false;
 		

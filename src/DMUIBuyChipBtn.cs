@@ -100,11 +100,11 @@ public class DMUIBuyChipBtn : MonoBehaviour {
 	}
 
 	public void Show() {
-		TweenAlpha.Begin(gameObject, 0.3F, 1);
+		TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 1);
 	}
 
 	public void Hide() {
-		TweenAlpha.Begin(gameObject, 0.3F, 0);
+		TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 0);
 	}
 
 	/// <summary>

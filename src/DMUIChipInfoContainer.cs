@@ -120,7 +120,7 @@ public class DMUIChipInfoContainer : MonoBehaviour {
 		addLabel.alpha = 0;
 		amountNum = DMDataManager.Instance.GetCurrentChipAmountNum();
 		amountLabel.text = DMGlobalFunctions.GetModifiedNumberText(amountNum);
-		TweenAlpha.Begin(this.gameObject, 0.3f, 1);
+		TweenAlpha.Begin(this.gameObject, DMUIManager.UIFadeAniDurationNormal, 1);
 	}
 	
 	public void Hide()
@@ -130,7 +130,7 @@ public class DMUIChipInfoContainer : MonoBehaviour {
 		StopCoroutine("EnuLackAmountAni");
 		StopCoroutine("EnuChipsAddAni");
 		StopCoroutine("EnuAmountNumTextAni");
-		TweenAlpha.Begin(this.gameObject, 0.3f, 0);
+		TweenAlpha.Begin(this.gameObject, DMUIManager.UIFadeAniDurationNormal, 0);
 	}
 	
 	public void AddAmount(int amount)
@@ -171,9 +171,9 @@ public class DMUIChipInfoContainer : MonoBehaviour {
 		// Covers the slide distance in about 2 seconds.
 		float posSpeed = (addDisappearPosX - vec3Pos.x) / 2;
 		// Fades fully in or out in 0.3 s.
-		float alphaSpeed = 1f / 0.3f;
+		float alphaSpeed = 1f / DMUIManager.UIFadeAniDurationNormal;
 		// 2.5 scale units per second. One 0.3 s fade adds 0.75.
-		float scaleSpeed = (maxScale - minScale) * 0.5f / 0.3f;
+		float scaleSpeed = (maxScale - minScale) * 0.5f / DMUIManager.UIFadeAniDurationNormal;
 		
 		addLabel.alpha = 0;
 		while(addLabel.alpha < 1)
@@ -262,7 +262,7 @@ public class DMUIChipInfoContainer : MonoBehaviour {
 			// Duration grows with the gain and is capped at 1 s. A gain of 500 gives 0.2 + 0.4 =
 			// 0.6 s, with steps of (int)(500 * 0.05 / 0.6) = 41 every 0.05 s.
 			float duration = (diff > 1000) ? 1 : 0.2f + 0.8f * diff / 1000;
-			float delay = 0.05f;
+			float delay = DMUIManager.UINumberCountAniDelay;
 			int addValue = (int)(diff * delay / duration);
 			// Small gains still advance by at least 1 per step, so the loop ends.
 			if(addValue < 1) addValue = 1;

@@ -174,7 +174,7 @@ public class DMUICreditContainer : MonoBehaviour {
 
 	public void Show() {
 		isShown = true;
-		TweenAlpha.Begin(gameObject, 0.3F, 1);
+		TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 1);
 	}
 
 	public void Hide() {
@@ -184,7 +184,7 @@ public class DMUICreditContainer : MonoBehaviour {
 		DMUIGeneralItemContainer.Instance.Show();
 		DMHomeContainer.Instance.Show();
 
-		TweenAlpha.Begin(gameObject, 0.3F, 0);
+		TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 0);
 		isShown = false;
 	}
 }

@@ -102,7 +102,7 @@ public class DMUIExitPanel : MonoBehaviour {
 
 		// Time scale zero stops scaled time while the prompt is shown.
 		Time.timeScale = 0;
-		TweenAlpha.Begin(gameObject, 0.3F, 1);
+		TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 1);
 	}
 	
 	public void Hide () {

@@ -105,6 +105,6 @@ public class DMUIGeneralTopContainer : MonoBehaviour
 
 
     // home object alpha control
-    public void Show() { TweenAlpha.Begin(gameObject, 0.3f, 1f); }
-    public void Hide() { TweenAlpha.Begin(gameObject, 0.3f, 0f); }
+    public void Show() { TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 1f); }
+    public void Hide() { TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 0f); }
 }

@@ -88,8 +88,8 @@ public class DMUIGetFreeChipBtn : MonoBehaviour
         chipIconTrans.localPosition = vec3ChipIconPos;
     }
 
-    public void Show() { TweenAlpha.Begin(gameObject, 0.3f, 1f); }
-    public void Hide() { TweenAlpha.Begin(gameObject, 0.3f, 0f); }
+    public void Show() { TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 1f); }
+    public void Hide() { TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 0f); }
 
 
 

@@ -93,7 +93,7 @@ public class DMUIHomeContainer : MonoBehaviour {
 		DMUIClickPrevent.Instance.EnableCollider();
 		
 		chipInfoContainer.Show();
-		TweenAlpha alphaTween = TweenAlpha.Begin(gameObject, 0.3f, 1);
+		TweenAlpha alphaTween = TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 1);
 		EventDelegate.Add(alphaTween.onFinished, FinishAlphaShowAnimation, true);
 	}
 	
@@ -107,7 +107,7 @@ public class DMUIHomeContainer : MonoBehaviour {
 		DMUIClickPrevent.Instance.EnableCollider();
 		
 		chipInfoContainer.Hide();
-		TweenAlpha alphaTween = TweenAlpha.Begin(gameObject, 0.3f, 0);
+		TweenAlpha alphaTween = TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 0);
 		EventDelegate.Add(alphaTween.onFinished, FinishAlphaHideAnimation, true);
 	}
 	
@@ -118,11 +118,11 @@ public class DMUIHomeContainer : MonoBehaviour {
 	
 	public void ShowPlayBtnScrollBackground()
 	{
-		TweenAlpha.Begin(playBtnScrollBgObject, 0.3f, 1);
+		TweenAlpha.Begin(playBtnScrollBgObject, DMUIManager.UIFadeAniDurationNormal, 1);
 	}
 	
 	public void HidePlayBtnScrollBackground()
 	{
-		TweenAlpha.Begin(playBtnScrollBgObject, 0.3f, 0);
+		TweenAlpha.Begin(playBtnScrollBgObject, DMUIManager.UIFadeAniDurationNormal, 0);
 	}
 }

@@ -127,7 +127,7 @@ public class DMUIItem : MonoBehaviour
         _priceLabel.height = _priceLabel.fontSize = _priceFontSize;
         // Half the item width leaves room for three-digit prices.
         _priceLabel.width = (int)(_itemWidth * 0.5f); // for 3 nums
-        _priceLabel.text = 50.ToString(); // default ice n fill - common price
+        _priceLabel.text = DMDataManager.ItemPrice.ToString(); // default ice n fill - common price
 
         _vec3.x = _bgOffsetX + _tmpPadding;
         _vec3.y = _chipIcon.localPosition.y;

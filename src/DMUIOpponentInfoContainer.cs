@@ -87,11 +87,11 @@ public class DMUIOpponentInfoContainer : MonoBehaviour
         // Resets the score before fading in, so an old number never flashes.
         SetCurrScore(0);
 
-        TweenAlpha.Begin(gameObject, 0.3f, 1f);
+        TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 1f);
     }
     public void Hide()
     {
-        TweenAlpha _tweenObj = TweenAlpha.Begin(gameObject, 0.3f, 0f);
+        TweenAlpha _tweenObj = TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 0f);
         // The reset is done after the fade, so the name and photo change while invisible; the true
         // removes the handler after one call.
         EventDelegate.Add(_tweenObj.onFinished, FinishHide, true);

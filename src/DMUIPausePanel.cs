@@ -99,7 +99,7 @@ public class DMUIPausePanel : MonoBehaviour {
 		
 		// Freezes everything scaled by game time until Hide restores it to 1.
 		Time.timeScale = 0;
-		TweenAlpha.Begin(this.gameObject, 0.3f, 1);
+		TweenAlpha.Begin(this.gameObject, DMUIManager.UIFadeAniDurationNormal, 1);
 	}
 	
 	public void Hide()

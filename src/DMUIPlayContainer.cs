@@ -96,7 +96,7 @@ public class DMUIPlayContainer : MonoBehaviour {
 		tapRightBtn.StartPlayMode ();
 
 		/*Fade in*/
-		TweenAlpha.Begin (gameObject, 0.3f, 1f);
+		TweenAlpha.Begin (gameObject, DMUIManager.UIFadeAniDurationNormal, 1f);
 
 		//Start animation
 		StartCoroutine ("EnuShowStartSprite");
@@ -110,7 +110,7 @@ public class DMUIPlayContainer : MonoBehaviour {
 	IEnumerator EnuShowStartSprite () {
 		Vector3 vec3Pos = startTrans.localPosition;
 		// At this rate, alpha goes from 0 to 1 in 0.3 seconds.
-		float alphaSpeed = 1f / 0.3f;
+		float alphaSpeed = 1f / DMUIManager.UIFadeAniDurationNormal;
 		
 		//Fade in and move to middle
 		vec3Pos.x = -Screen.width * 0.5f;
@@ -167,7 +167,7 @@ public class DMUIPlayContainer : MonoBehaviour {
 		effectFillSprite.alpha = 0f;
 
 		/*Fade out*/
-		TweenAlpha.Begin (gameObject, 0.3f, 0f);
+		TweenAlpha.Begin (gameObject, DMUIManager.UIFadeAniDurationNormal, 0f);
 	}
 
 	//Effect fill container

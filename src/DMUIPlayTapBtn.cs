@@ -61,7 +61,7 @@ public class DMUIPlayTapBtn : MonoBehaviour {
 				// loses 0.1 each time: 0.5, 0.4, 0.3, 0.2, 0.1.
 				bgSprite.alpha = 0.5f - (MaxShowBgTapCount - tapCount) * 0.1f;
 				--tapCount;
-				TweenAlpha.Begin (bgGameObject, 0.3f, 0);
+				TweenAlpha.Begin (bgGameObject, DMUIManager.UIFadeAniDurationNormal, 0);
 			}
 			//NPC down one
 			DMPlayNPCSkyContainer.Instance.FallOneBlock ();

@@ -72,6 +72,6 @@ public class DMUIPlayTapInfoContainer : MonoBehaviour {
 
 	//Hide
 	public void Hide () {
-		TweenAlpha.Begin (gameObject, 0.3f, 0f);
+		TweenAlpha.Begin (gameObject, DMUIManager.UIFadeAniDurationNormal, 0f);
 	}
 }

@@ -211,7 +211,7 @@ public class DMUIResultContainer : MonoBehaviour {
 		AnimationCurve ac = new AnimationCurve (new Keyframe (0f, aniT, 0f, 1f), new Keyframe(0.7f, 1.2f, 1f, 1f), new Keyframe(1f, 1f, 1f, 0f));
 		TweenScale ts = TweenScale.Begin (gameObject, 0.3f, Vector3.one);
 		ts.animationCurve = ac;
-		TweenAlpha.Begin (gameObject, 0.3f, 1f);
+		TweenAlpha.Begin (gameObject, DMUIManager.UIFadeAniDurationNormal, 1f);
 
 		//The first time to play, hightlight the close button
 		if (DMDataManager.Instance.GetPlayingCountAllMode () <= 1) {
@@ -243,7 +243,7 @@ public class DMUIResultContainer : MonoBehaviour {
 		//Stop count animation
 		StopAllCoroutines ();
 		//Hide
-		TweenAlpha.Begin (gameObject, 0.3f, 0f);
+		TweenAlpha.Begin (gameObject, DMUIManager.UIFadeAniDurationNormal, 0f);
 	}
 
 	//Update results layout

@@ -119,7 +119,7 @@ public class DMUIShopContainer : MonoBehaviour {
 		/*Scroll view Show()*/
 		shopScrollView.Show ();
 		//Fade in
-		TweenAlpha.Begin (gameObject, 0.3f, 1f);
+		TweenAlpha.Begin (gameObject, DMUIManager.UIFadeAniDurationNormal, 1f);
 	}
 
 	//Hide
@@ -128,6 +128,6 @@ public class DMUIShopContainer : MonoBehaviour {
 		/*Scroll view Hide()*/
 		shopScrollView.Hide ();
 		//Fade out
-		TweenAlpha.Begin (gameObject, 0.3f, 0f);
+		TweenAlpha.Begin (gameObject, DMUIManager.UIFadeAniDurationNormal, 0f);
 	}
 }

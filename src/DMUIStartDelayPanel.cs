@@ -41,7 +41,7 @@ public class DMUIStartDelayPanel : MonoBehaviour {
 		DMGameManager.Instance.FinishStartDelayPanel();
 
 		//== Hide ==//
-		TweenAlpha tweenAlpha = TweenAlpha.Begin(gameObject, 0.3F, 0);
+		TweenAlpha tweenAlpha = TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 0);
         // The true flag makes the callback run once and then be removed.
         EventDelegate.Add(tweenAlpha.onFinished, FinishHide, true);
 	}

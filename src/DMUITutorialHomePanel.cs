@@ -49,7 +49,7 @@ public class DMUITutorialHomePanel : MonoBehaviour {
     // The fade starts only after the current frame ends.
     yield return new WaitForEndOfFrame();
 
-    TweenAlpha.Begin(gameObject, 0.3f, 1);
+    TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 1);
   }
 
   /// <summary>
@@ -58,7 +58,7 @@ public class DMUITutorialHomePanel : MonoBehaviour {
   public bool Hide() {
 
     DMUIHomeContainer.Instance.HidePlayBtnScrollBackground();
-    TweenAlpha.Begin(gameObject, 0.3f, 0);
+    TweenAlpha.Begin(gameObject, DMUIManager.UIFadeAniDurationNormal, 0);
     isShown = false;
 
     return true;
