@@ -126,7 +126,7 @@ public class DMGameManager : MonoBehaviour
         MainCamOrthoHalfWidth = MainCamOrthoWidth * 0.5f;
 
         // block settings
-        float _testWH = MainCamOrthoHeight - MainCamOrthoWidth * 0.17f;
+        float _testWH = MainCamOrthoHeight - MainCamOrthoWidth * DMUIManager.GeneralTopContainerHeightRatioToWidth;
         float _testHrate = _testWH / MainCamOrthoWidth;
         // Height/width ratio at which exactly 9 block images span the screen width.
         float _targetHRate = 1.444444444f;

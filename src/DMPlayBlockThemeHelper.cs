@@ -102,7 +102,7 @@ public class DMPlayBlockThemeHelper : MonoBehaviour
         indexOfAppearGroup = 0;
         // Draws one of the five themes; a repeat of the current one is bumped to the next value,
         // wrapping to Asphalt.
-        nextThemeType = (DMBlockThemeType)Random.Range(0, 5);
+        nextThemeType = (DMBlockThemeType)Random.Range(0, (int)DMBlockThemeType.End);
         if (nextThemeType == currThemeType)
         {
             nextThemeType += 1;

@@ -56,7 +56,7 @@ public class DMUIShopScrollView : MonoBehaviour {
       removeAds.transform.localPosition = pos;
 
       // main items
-      arrShopItem = new DMUIShopItem[5];
+      arrShopItem = new DMUIShopItem[(int)DMShopType.Count];
       GameObject itemAsset = Resources.Load("Prefab/UI/Shop Item") as GameObject;
       DMUIShopItem shopItem;
 
